@@ -623,5 +623,32 @@ protected bool UndefinedArea = false;
 	{
 		this.SelUnits = cmbUnits.SelectedIndex;
 	}
+
+	private void UpdateControls(object sender, System.EventArgs e)
+	{
+		this.toolStripDrawTools.Enabled = !DisableControls;
+		this.cmbOrientation.Enabled     = !DisableControls;
+		this.cmbUnits.Enabled           = !DisableControls;
+		this.drawingArea1.Enabled       = !DisableControls;
+
+		Rectangle selRect = Rectangle.Empty;
+		foreach (RectObject obj in drawingArea1.RectObjList.RectList)
+		{
+			if (obj.Selected)
+			{
+				selRect = RectObject.GetNormalizedRectangle(obj.rectangle);
+				break;
+			}
+		}
+
+		// One pixel is Scale printer dots, at 300 dots an inch.
+		double factor = this.Scale / 300.0;
+		if (this.SelUnits == 1)
+			factor *= 25.4;
+		this.lblXDim.Text    = (selRect.Width * factor).ToString("0.00");
+		this.lblYDim.Text    = (selRect.Height * factor).ToString("0.00");
+		this.lblXOffset.Text = (selRect.X * factor).ToString("0.00");
+		this.lblYOffset.Text = (selRect.Y * factor).ToString("0.00");
+	}
 }
 }
