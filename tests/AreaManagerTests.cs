@@ -52,6 +52,12 @@ public class AreaManagerTests : IDisposable
 			.Invoke(area, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
 	}
 
+	void Click(int x, int y)
+	{
+		Mouse("Down", x, y);
+		Mouse("Up", x, y);
+	}
+
 	void Drag(int x1, int y1, int x2, int y2)
 	{
 		Mouse("Down", x1, y1);
@@ -161,8 +167,7 @@ public class AreaManagerTests : IDisposable
 		Assert.True(area.RectObjList.RectList[0].Selected);
 		Assert.False(area.RectObjList.RectList[1].Selected);
 
-		Mouse("Down", 200, 20);
-		Mouse("Up", 200, 20);
+		Click(200, 20);
 		Assert.Equal(2, Areas().Count);
 	}
 
@@ -171,8 +176,7 @@ public class AreaManagerTests : IDisposable
 	{
 		Load(0, 40, 40, 400, 200, 520, 320, 360, 240);
 		ClickTool("Select to move or resize area");
-		Mouse("Down", 20, 20);
-		Mouse("Up", 20, 20);
+		Click(20, 20);
 		Assert.True(area.RectObjList.RectList[1].Selected);
 		Assert.False(area.RectObjList.RectList[0].Selected);
 
@@ -182,8 +186,7 @@ public class AreaManagerTests : IDisposable
 		Assert.Equal(new Rectangle(0, 15, 100, 50), Areas()[1]);
 		Assert.Equal(new Rectangle(130, 80, 90, 60), Areas()[0]);
 
-		Mouse("Down", 200, 10);
-		Mouse("Up", 200, 10);
+		Click(200, 10);
 		Assert.DoesNotContain(area.RectObjList.RectList, o => o.Selected);
 	}
 
@@ -192,8 +195,7 @@ public class AreaManagerTests : IDisposable
 	{
 		Load(0, 40, 40, 400, 200);
 		ClickTool("Select to move or resize area");
-		Mouse("Down", 50, 30);
-		Mouse("Up", 50, 30);
+		Click(50, 30);
 		Mouse("Move", 110, 60, MouseButtons.None);
 		Assert.Equal(Cursors.SizeNWSE, area.Cursor);
 		Mouse("Move", 60, 10, MouseButtons.None);
@@ -214,6 +216,9 @@ public class AreaManagerTests : IDisposable
 		ClickTool("Select to move or resize area");
 		Drag(240, 150, 100, 50);
 		Assert.Equal(new[] { false, true, true }, area.RectObjList.RectList.Select(o => o.Selected));
+		// Dragging one of the selected areas moves them all.
+		Drag(150, 100, 150, 90);
+		Assert.Equal(new[] { new Rectangle(220, 10, 20, 20), new Rectangle(130, 70, 90, 60), new Rectangle(10, 0, 100, 50) }, Areas());
 	}
 
 	[Fact]
@@ -221,8 +226,7 @@ public class AreaManagerTests : IDisposable
 	{
 		Load(0, 40, 40, 400, 200, 520, 320, 360, 240);
 		ClickTool("Select to move or resize area");
-		Mouse("Down", 150, 100);
-		Mouse("Up", 150, 100);
+		Click(150, 100);
 		ClickTool("Select to delete selected area");
 		Assert.Equal(new Rectangle(10, 10, 100, 50), Areas().Single());
 	}
