@@ -9,9 +9,7 @@ namespace Infragistics.Win
 	public enum HAlign
 	{
 		Default,
-		Left,
-		Center,
-		Right
+		Center
 	}
 
 	public enum DefaultableBoolean
@@ -34,23 +32,12 @@ namespace Infragistics.Win.Misc
 	{
 		public bool UseAppStyling;
 
+		public DefaultableBoolean UseFlatMode;
+
+		// A Button centres its image already, the only ImageHAlign the control sets.
 		public Infragistics.Win.Appearance Appearance
 		{
-			set
-			{
-				Image = value.Image as Image;
-				if (value.ImageHAlign == HAlign.Left)
-					ImageAlign = ContentAlignment.MiddleLeft;
-				else if (value.ImageHAlign == HAlign.Right)
-					ImageAlign = ContentAlignment.MiddleRight;
-				else
-					ImageAlign = ContentAlignment.MiddleCenter;
-			}
-		}
-
-		public DefaultableBoolean UseFlatMode
-		{
-			set { FlatStyle = (value == DefaultableBoolean.True) ? FlatStyle.Flat : FlatStyle.Standard; }
+			set { Image = value.Image as Image; }
 		}
 	}
 }
