@@ -76,6 +76,7 @@ public class RectObject
 
 		Rectangle r = GetNormalizedRectangle(rectangle);
 		g.FillRectangle(rectBrush, r);
+		rectBrush.Dispose();
 	}
 
 	public void DrawRectangle(int x, int y, int width, int height)
@@ -256,6 +257,7 @@ public class RectObject
 
 				g.FillRectangle(brush, r);
 			}
+			brush.Dispose();
 		}
 	}
 

@@ -56,17 +56,20 @@ using System.Collections.Generic;
 		public void Add(RectObject obj)
 		{
 			RectList.Insert(0, obj);
+			Count = RectList.Count;
 		}
 
 		public void RemoveAt(int index)
 		{
 			RectList.RemoveAt(index);
+			Count = RectList.Count;
 		}
 
 		public void DeleteLastAddedObject()
 		{
 			if (RectList.Count > 0)
 				RectList.RemoveAt(0);
+			Count = RectList.Count;
 		}
 
 		public void SelectInRectangle(Rectangle rectangle)
@@ -111,12 +114,14 @@ using System.Collections.Generic;
 				  RectList.RemoveAt(i);
 				  anyDeleted = true;
 			   }
+			Count = RectList.Count;
 			return anyDeleted;
 		}
 
 		public void DeleteAll()
 		{
 			RectList.Clear();
+			Count = 0;
 		}
 
 		/// <summary>

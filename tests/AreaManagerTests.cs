@@ -244,6 +244,12 @@ public class AreaManagerTests : IDisposable
 		Assert.Equal("3.39", Label("lblYOffset"));
 		area.RectObjList.UnselectAll();
 		Assert.Equal("0.00", Label("lblYDim"));
+		// Once its form is closed, idle no longer reaches the disposed control.
+		Label xDim = Find<Label>("lblXDim");
+		area.RectObjList.SelectAll();
+		form.Dispose();
+		Application.RaiseIdle(EventArgs.Empty);
+		Assert.Equal("0.00", xDim.Text);
 	}
 
 	[Fact]

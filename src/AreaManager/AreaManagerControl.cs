@@ -204,6 +204,7 @@ protected bool UndefinedArea = false;
 			// Clean up any resources being used.
 			if (disposing)
 			{
+				Application.Idle -= new System.EventHandler(UpdateControls);
 				if(components != null)
 				{
 					components.Dispose();
@@ -568,7 +569,7 @@ protected bool UndefinedArea = false;
 		this.lblYDim.Text    = "0.00";
 		this.lblXOffset.Text = "0.00";
 		this.lblXDim.Text    = "0.00";
-		// UpdateControls then runs every time the message loop goes idle.
+		// UpdateControls then runs every time the message loop goes idle, until Dispose.
 		Application.Idle += new System.EventHandler(UpdateControls);
 	}
 	

@@ -193,6 +193,7 @@ namespace AreaManager
 					brush = new SolidBrush(Color.FromArgb(255, 255, 255));
 					Rectangle tmpRect1 = this.ClientRectangle;
 					e.Graphics.FillRectangle(brush, tmpRect1);
+					brush.Dispose();
 				}
 			}
 			else
@@ -209,6 +210,7 @@ namespace AreaManager
 
 				Rectangle tmpRect = this.ClientRectangle;
 				e.Graphics.FillRectangle(brush, tmpRect);
+				brush.Dispose();
 
 				RectObjList.Draw(e.Graphics);
 			}
