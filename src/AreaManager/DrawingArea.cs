@@ -72,7 +72,7 @@ namespace AreaManager
 		/// <summary>
 		///Clean up any resources being used.
 		/// </summary>
-		private void em()
+		private void DisposeComponents()
 		{
 			if (components != null)
 			{
@@ -162,37 +162,32 @@ namespace AreaManager
 		private void DrawingArea_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			SolidBrush brush;
-			Image rBitmpap;
+			Image cardImage;
 
 			if (Disabled)
 			{
 				if (SmartCard)
 				{
-					Rectangle tmpRect1 = this.ClientRectangle;
-
 					if (Portrait)
-						rBitmpap = imgSmartCardPort;
+						cardImage = imgSmartCardPort;
 					else
-						rBitmpap = imgSmartCard;
+						cardImage = imgSmartCard;
 
-					e.Graphics.DrawImage(rBitmpap, tmpRect1);
+					e.Graphics.DrawImage(cardImage, this.ClientRectangle);
 				}
 				else if (MagStripe)
 				{
-					Rectangle tmpRect1 = this.ClientRectangle;
-
 					if (Portrait)
-						rBitmpap = imgMagStripePort;
+						cardImage = imgMagStripePort;
 					else
-						rBitmpap = imgMagStripe;
+						cardImage = imgMagStripe;
 
-					e.Graphics.DrawImage(rBitmpap, tmpRect1);
+					e.Graphics.DrawImage(cardImage, this.ClientRectangle);
 				}
 				else
 				{
-					brush = new SolidBrush(Color.FromArgb(255, 255, 255));
-					Rectangle tmpRect1 = this.ClientRectangle;
-					e.Graphics.FillRectangle(brush, tmpRect1);
+					brush = new SolidBrush(Color.White);
+					e.Graphics.FillRectangle(brush, this.ClientRectangle);
 					brush.Dispose();
 				}
 			}
@@ -201,15 +196,14 @@ namespace AreaManager
 			    // An undefined surface gets a black background under the areas.
 			    if (Undefined)
 			    {
-				   brush = new SolidBrush(Color.FromArgb(0, 0, 0));
+				   brush = new SolidBrush(Color.Black);
 			    }
 			    else
 			    {
-				   brush = new SolidBrush(Color.FromArgb(255, 255, 255));
+				   brush = new SolidBrush(Color.White);
 			    }
 
-				Rectangle tmpRect = this.ClientRectangle;
-				e.Graphics.FillRectangle(brush, tmpRect);
+				e.Graphics.FillRectangle(brush, this.ClientRectangle);
 				brush.Dispose();
 
 				RectObjList.Draw(e.Graphics);
@@ -238,21 +232,21 @@ namespace AreaManager
 		/// <summary>
 		/// The base Dispose sits in finally so it still runs if disposing components throws.
 		/// </summary>
-		protected override void Dispose(bool e)
+		protected override void Dispose(bool disposing)
 		{
-			if (e)
+			if (disposing)
 			{
 				try
 				{
-					em();
+					DisposeComponents();
 				}
 				finally
 				{
-					base.Dispose(e);
+					base.Dispose(disposing);
 				}
 			}
 			else
-				base.Dispose(e);
+				base.Dispose(disposing);
 		}
 	}
 }
