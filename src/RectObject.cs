@@ -33,8 +33,7 @@ public class RectObject
 		HandleCount = 8;
 		Selected = false;
 
-		Color defaultColor = Color.Black;
-		color = defaultColor;
+		color = Color.Black;
 		PenWidth = 2;
 	}
 
@@ -49,8 +48,7 @@ public class RectObject
 		PageWidth = 251;
 		PageHeight = 160;
 
-		Color defaultColor = Color.Black;
-		color = defaultColor;
+		color = Color.Black;
 		PenWidth = 2;
 	}
 
@@ -74,8 +72,7 @@ public class RectObject
 			rectBrush = new SolidBrush(Color.Black);
 		}
 
-		Rectangle r = GetNormalizedRectangle(rectangle);
-		g.FillRectangle(rectBrush, r);
+		g.FillRectangle(rectBrush, GetNormalizedRectangle(rectangle));
 		rectBrush.Dispose();
 	}
 
@@ -103,7 +100,7 @@ public class RectObject
 	public void Move(int deltaX, int deltaY)
 	{
 		// The work is done on a copy, so the rectangle changes only after both axes are checked.
-		Rectangle rect = new Rectangle(rectangle.X, rectangle.Y, rectangle.Width, rectangle.Height);
+		Rectangle rect = rectangle;
 
 
 		if (rect.X + deltaX <= 0)
@@ -139,9 +136,7 @@ public class RectObject
 	public Rectangle GetHandleRectangle(int handleNumber)
 	{
 		Point point = GetHandle(handleNumber);
-		Rectangle r;
-		r = new Rectangle(point.X - 3, point.Y - 3, 7, 7);
-		return r;
+		return new Rectangle(point.X - 3, point.Y - 3, 7, 7);
 	}
 
 	/// <summary>
@@ -152,11 +147,8 @@ public class RectObject
 	{
 		int x, y, xCenter, yCenter;
 
-		int halfWidth = rectangle.Width / 2;
-		xCenter = rectangle.X + halfWidth;
-
-		int halfHeight = rectangle.Height / 2;
-		yCenter = rectangle.Y + halfHeight;
+		xCenter = rectangle.X + rectangle.Width / 2;
+		yCenter = rectangle.Y + rectangle.Height / 2;
 
 		x = rectangle.X;
 		y = rectangle.Y;
@@ -197,13 +189,11 @@ public class RectObject
 				break;
 		}
 
-		Point pt = new Point(x, y);
-
-		return pt;
+		return new Point(x, y);
 	}
 
 	/// <summary>
-	/// Returns a handle number 1 to 8, 0 for inside the body, or -1 (~0) for outside. Handles are
+	/// Returns a handle number 1 to 8, 0 for inside the body, or -1 for outside. Handles are
 	/// tested only when selected, before the body and in number order. Their boxes reach 3 pixels
 	/// outside the rectangle, so a point just outside can still hit a handle.
 	/// </summary>
@@ -216,11 +206,7 @@ public class RectObject
 		{
 			for (i = 1; i <= HandleCount; i++)
 			{
-				Rectangle r, rect;
-				Point pt = GetHandle(i);
-				rect = new Rectangle(pt.X - 3, pt.Y - 3, 7, 7);
-				r = rect;
-				if (r.Contains( point ) )
+				if (GetHandleRectangle(i).Contains( point ) )
 				{
 					return i;
 				}
@@ -231,7 +217,7 @@ public class RectObject
 
 		if (!rectangle.Contains( point ))
 		{
-			Hit = ~Hit;
+			Hit = -1;
 		}
 
 		return Hit;
@@ -242,7 +228,6 @@ public class RectObject
 		int i;
 
 		SolidBrush brush;
-		Rectangle r;
 
 		if (Selected)
 		{
@@ -250,12 +235,7 @@ public class RectObject
 
 			for (i = 1; i <= HandleCount; i++)
 			{
-				Rectangle rect;
-				Point pt = GetHandle(i);
-				rect = new Rectangle(pt.X - 3, pt.Y - 3, 7, 7);
-				r = rect;
-
-				g.FillRectangle(brush, r);
+				g.FillRectangle(brush, GetHandleRectangle(i));
 			}
 			brush.Dispose();
 		}
@@ -273,8 +253,7 @@ public class RectObject
 
 	public void Normalize()
 	{
-		Rectangle r = GetNormalizedRectangle(rectangle);
-		rectangle = r;
+		rectangle = GetNormalizedRectangle(rectangle);
 	}
 
 	/// <summary>
@@ -295,14 +274,9 @@ public class RectObject
 		if (point.Y < 0)
 			point.Y = 0;
 
-
-		int PageWidth, PageHeight;
-
-		PageWidth = this.PageWidth;
 		if (point.X >= PageWidth)
 		point.X = PageWidth;
 
-		PageHeight = this.PageHeight;
 		if (point.Y >= PageHeight)
 				point.Y = PageHeight;
 
@@ -332,7 +306,6 @@ public class RectObject
 				if (point.Y < 0)
 					point.Y = 0;
 
-				PageWidth = this.PageWidth;
 				if (point.X >= PageWidth)
 					point.X = PageWidth;
 
@@ -341,7 +314,6 @@ public class RectObject
 				break;
 			case 3:		// MiddleRight
 
-				PageWidth = this.PageWidth;
 				if (point.X >= PageWidth)
 					point.X = PageWidth;
 
@@ -350,11 +322,9 @@ public class RectObject
 
 			case 4:		// LowerRight
 
-				PageWidth = this.PageWidth;
 				if (point.X >= PageWidth)
 					point.X = PageWidth;
 
-				PageHeight = this.PageHeight;
 				if (point.Y >= PageHeight)
 					point.Y = PageHeight;
 
@@ -363,7 +333,6 @@ public class RectObject
 				break;
 
 			case 5:		// LowerCenter
-				PageHeight = this.PageHeight;
 				if (point.Y >= PageHeight)
 					point.Y = PageHeight;
 
@@ -374,7 +343,6 @@ public class RectObject
 				if (point.X < 0)
 					point.X = 0;
 
-				PageHeight = this.PageHeight;
 				if (point.Y >= PageHeight)
 					point.Y = PageHeight;
 
@@ -427,28 +395,27 @@ public class RectObject
 	{
 		int tmp;
 
-		int Top = r.Y + r.Height;
-		int Right = r.X + r.Width;
+		int bottom = r.Y + r.Height;
+		int right = r.X + r.Width;
 
-		int Bottom = r.Y;
-		int Left = r.X;
+		int top = r.Y;
+		int left = r.X;
 
-		if (Right < Left)
+		if (right < left)
 		{
-			tmp = Right;
-			Right = Left;
-			Left = tmp;
+			tmp = right;
+			right = left;
+			left = tmp;
 		}
 
-		if (Top < Bottom)
+		if (bottom < top)
 		{
-			tmp = Top;
-			Top = Bottom;
-			Bottom = tmp;
+			tmp = bottom;
+			bottom = top;
+			top = tmp;
 		}
 
-		Rectangle tmpRect = new Rectangle(Left, Bottom, Right-Left, Top-Bottom);
-		return tmpRect;
+		return new Rectangle(left, top, right-left, bottom-top);
 	}
 
 	/// <summary>
@@ -480,8 +447,7 @@ public class RectObject
 			top = tmp;
 		}
 
-		Rectangle tmpRect = new Rectangle(left, top, right-left, bottom-top);
-		return tmpRect;
+		return new Rectangle(left, top, right-left, bottom-top);
 	}
 
 	public static Rectangle GetNormalizedRectangle(int x1, int y1, int x2, int y2)
@@ -502,7 +468,6 @@ public class RectObject
 			y1 = tmp;
 		}
 
-		Rectangle tmpRect = new Rectangle(x1, y1, x2-x1, y2-y1);
-		return tmpRect;
+		return new Rectangle(x1, y1, x2-x1, y2-y1);
 	}
 }
