@@ -22,13 +22,11 @@ using System.Collections.Generic;
 		/// </summary>
 		public void Draw(Graphics g)
 		{
-			bool trackersDrawn = true;
-
 			for (int i = RectList.Count - 1; i >= 0; i--)
 			{
 				RectObject obj = RectList[i];
 				obj.Draw(g);
-				if (obj.Selected == trackersDrawn)
+				if (obj.Selected)
 					obj.DrawTracker(g);
 			}
 		}

@@ -256,7 +256,7 @@ protected bool UndefinedArea = false;
         // 
         // btnSelect
         // 
-        appearance1.Image = ((object)(resources.GetObject("appearance1.Image")));
+        appearance1.Image = resources.GetObject("appearance1.Image");
         appearance1.ImageHAlign = Infragistics.Win.HAlign.Center;
         this.btnSelect.Appearance = appearance1;
         this.btnSelect.Location = new System.Drawing.Point(0, 214);
@@ -270,7 +270,7 @@ protected bool UndefinedArea = false;
         // 
         // btnAddRect
         // 
-        appearance2.Image = ((object)(resources.GetObject("appearance2.Image")));
+        appearance2.Image = resources.GetObject("appearance2.Image");
         appearance2.ImageHAlign = Infragistics.Win.HAlign.Center;
         this.btnAddRect.Appearance = appearance2;
         this.btnAddRect.Location = new System.Drawing.Point(0, 214);
@@ -284,7 +284,7 @@ protected bool UndefinedArea = false;
         // 
         // btnDelete
         // 
-        appearance3.Image = ((object)(resources.GetObject("appearance3.Image")));
+        appearance3.Image = resources.GetObject("appearance3.Image");
         appearance3.ImageHAlign = Infragistics.Win.HAlign.Center;
         this.btnDelete.Appearance = appearance3;
         this.btnDelete.Location = new System.Drawing.Point(3, 212);
@@ -550,15 +550,12 @@ protected bool UndefinedArea = false;
 		this.Scale                   = 4;
 		this.PaperWidth              = 1006;
 		this.PaperHeight             = 640;
-		String sOrientation;
 		cmbOrientation.Items.Add(rm.GetString("landscape"));
-		sOrientation=rm.GetString("portrait");
-		cmbOrientation.Items.Add(sOrientation);
+		cmbOrientation.Items.Add(rm.GetString("portrait"));
 		// Items must already be added here, or setting SelectedIndex throws
 		// ArgumentOutOfRangeException.
 		cmbOrientation.SelectedIndex = 0;
-		String imperial=rm.GetString("inches");
-		this.cmbUnits.Items.Add(imperial);
+		this.cmbUnits.Items.Add(rm.GetString("inches"));
 		this.cmbUnits.Items.Add(rm.GetString("mm"));
 
 		this.cmbUnits.SelectedIndex = 0;
